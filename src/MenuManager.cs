@@ -335,6 +335,7 @@ public class MenuManager : MonoBehaviour
 			if ( Input.GetKeyDown ( KeyCode.Escape ) )
 			{
 				PausePressed ( );
+				return;
 			}
 		}
 
