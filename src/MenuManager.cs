@@ -1031,7 +1031,7 @@ public class MenuManager : MonoBehaviour
         float totalscore = scoref + scoret;
         winpanelTotalScore.text = "" + totalscore;
 
-        float totalscore1 = (score * 10) + totalscore;
+        float totalscore1 = score + totalscore;
         winpanelTotalCoins.text = "" + totalscore1;
 
 
