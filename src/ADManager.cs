@@ -11,7 +11,7 @@ public class ADManager : MonoBehaviour
 {
     public static ADManager Instance;
 
-    public string bannerID, interstitialID, rewardedID;
+    [SerializeField] string bannerID, interstitialID, rewardedID;
 
     BannerView bannerSmart, bannerTopLeft, bannerTopRight;
     InterstitialAd interstitial;

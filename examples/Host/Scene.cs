@@ -89,9 +89,11 @@ public static class Scene
         free.enabled = false;
 
         var button = Engine.Prefab(new GameObject("LevelButton"));
-        button.AddComponent<Image>().sprite = new Sprite { name = "unlocked" };
+        var sprite = button.AddComponent<Image>().sprite = new Sprite { name = "unlocked" };
         Child(button, "Text").AddComponent<Text>();
-        button.AddComponent<LevelButtonScript>().lockimg = new Sprite { name = "locked" };
+        var script = button.AddComponent<LevelButtonScript>();
+        script.unlockimg = sprite;
+        script.lockimg = new Sprite { name = "locked" };
         menu._LevelButtonPrefab = button;
 
         var coinEffect = Engine.Prefab(new GameObject("CoinEffect"));

@@ -65,13 +65,7 @@ namespace UnityEngine
         static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
         static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
 
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore = true)
-        {
-            if (ignore)
-                ignored.Add((a, b));
-            else
-                ignored.Remove((a, b));
-        }
+        public static void IgnoreCollision(Collider a, Collider b) => ignored.Add((a, b));
 
         public static void IgnoreLayerCollision(int a, int b, bool ignore = true)
         {
