@@ -87,9 +87,10 @@ public static class Program
         return true;
     }
 
-    // The first object of the running level with that tag.
+    // The first object of the running level with that tag that can still be touched: active, its collider on.
     static GameObject InLevel(string tag)
-        => GameObject.FindGameObjectWithTag("Level").GetComponentsInChildren<Transform>().Skip(1).First(t => t.tag == tag).gameObject;
+        => GameObject.FindGameObjectWithTag("Level").GetComponentsInChildren<Collider>()
+            .First(c => c.tag == tag && c.enabled && c.gameObject.activeInHierarchy).gameObject;
 
     /// <summary>What the screen shows: the active screens and panels, the texts on them, the world and the ads.</summary>
     public static string View()
