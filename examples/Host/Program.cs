@@ -90,7 +90,8 @@ public static class Program
     // The first object of the running level with that tag that can still be touched: active, its collider on.
     static GameObject InLevel(string tag)
         => GameObject.FindGameObjectWithTag("Level").GetComponentsInChildren<Collider>()
-            .First(c => c.tag == tag && c.enabled && c.gameObject.activeInHierarchy).gameObject;
+            .FirstOrDefault(c => c.tag == tag && c.enabled && c.gameObject.activeInHierarchy)?.gameObject
+            ?? throw new ArgumentException("nothing tagged " + tag + " left to touch");
 
     /// <summary>What the screen shows: the active screens and panels, the texts on them, the world and the ads.</summary>
     public static string View()
