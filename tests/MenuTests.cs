@@ -59,7 +59,7 @@ public class MenuTests : GameTest
         Assert.True(Menu.selectbtn.activeSelf);
 
         Do("inappTab");
-        Assert.True(Menu.cointab.activeSelf);
+        Assert.True(Menu.cointab.activeInHierarchy);
         Assert.False(Menu.biketab.activeSelf || Menu._CarSelectsidePanel.activeSelf);
         Do("storeTab");
         Assert.True(Menu.biketab.activeSelf && Menu._CarSelectsidePanel.activeSelf);
@@ -219,9 +219,9 @@ public class MenuTests : GameTest
     public void FreeCoins_AWatchedVideoPays200()
     {
         PlayerPrefs.SetFloat("highscore", 50);
-        Do("play", "WatchVedioPress");
+        Do("play", "inappTab", "WatchVedioPress");
         Assert.Equal(250, PlayerPrefs.GetFloat("highscore"));
-        Assert.Equal("250", Menu.cointextStore.text);
+        Assert.Contains("  cointextStore: 250\n", Program.View());
         Assert.Equal("250", Menu.cointextStoreFail.text);
         Do("WatchVedioPress");
         Assert.Equal(450, PlayerPrefs.GetFloat("highscore"));
