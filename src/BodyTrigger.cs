@@ -69,7 +69,7 @@ public class BodyTrigger : MonoBehaviour
             sound.transform.GetComponent<moveforward>().enabled = true;
 
         }
-        if (collider.gameObject.tag == "finishcar")
+        if (collider.gameObject.tag == "finishcar" && sound != null)
         {
             sound.transform.GetComponent<moveforward>().enabled = false;
         }

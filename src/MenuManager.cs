@@ -604,7 +604,7 @@ public class MenuManager : MonoBehaviour
         {
             RestartCourse();
         }
-        else
+        else if (_RestartTimer >= 0.0f)
         {
             Restart();
         }
@@ -1264,6 +1264,16 @@ public class MenuManager : MonoBehaviour
         #endregion
 
         _LevelNumber++;
+
+        // The next mode begins: its flag takes over from the one before
+        if (_LevelNumber == 9 || _LevelNumber == 17 || _LevelNumber == 25 || _LevelNumber == 33)
+        {
+            lvlp5 = lvlp4;
+            lvlp4 = lvlp3;
+            lvlp3 = lvlp2;
+            lvlp2 = lvlp1;
+            lvlp1 = false;
+        }
 
 		if ( _LevelNumber < _NumberLevels+1 )
 		{

@@ -300,7 +300,10 @@ public class RaceTests : GameTest
         Assert.True(Menu.night.activeSelf && Menu.nightsky.activeSelf && !Menu.desert.activeSelf);
         Assert.True(Menu.startbtn.activeSelf);
 
-        Do("startbuttonfunction", "wait 3.1", "LoadNextLevel", "wait 2.1");
+        Do("startbuttonfunction", "wait 3.1", "hit Finish", "wait 2.6");
+        Assert.Equal(10, PlayerPrefs.GetInt("levelMax1"));
+        Assert.Equal(9, PlayerPrefs.GetInt("levelMax"));
+        Do("LoadNextLevel", "wait 2.1");
         Assert.Equal(10, Menu._LevelNumber);
     }
 
@@ -356,8 +359,10 @@ public class RaceTests : GameTest
 
         Do("wait 3.1", "RestartButtonStart", "wait 1.1");
         Assert.False(PlayerPrefs.HasKey("CheckPoint1"));
-        Do("wait 2.1");
+        Do("wait 2.1", "RestartButtonEnd");
         Assert.Equal(0, GameObject.FindGameObjectWithTag("Player").transform.position.x);
+        Assert.False(Menu.Coinpurchasepanel.activeSelf);
+        Assert.Equal(700, PlayerPrefs.GetFloat("highscore"));
     }
 
     [Fact]
