@@ -147,7 +147,7 @@ public class MenuManager : MonoBehaviour
     public static float score;
     public static float scoret;
     public static float scoref;
-    public static float s;
+    public static float coins;
 
     public Material checkpointMat1;
     public Material checkpointMat2;
@@ -440,8 +440,8 @@ public class MenuManager : MonoBehaviour
 
         if (coinreward)
         {
-            s = s+200;
-            PlayerPrefs.SetFloat("highscore", s);
+            coins = coins+200;
+            PlayerPrefs.SetFloat("highscore", coins);
             cointextStoreFail.text = "" + PlayerPrefs.GetFloat("highscore");
             cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
 
@@ -532,7 +532,7 @@ public class MenuManager : MonoBehaviour
 
 
         cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
-        s = PlayerPrefs.GetFloat("highscore");
+        coins = PlayerPrefs.GetFloat("highscore");
 
 
 
@@ -551,10 +551,10 @@ public class MenuManager : MonoBehaviour
     public void Restart()
     {
         _SFXSource.PlayOneShot(_ButtonClip);
-        if (PlayerPrefs.HasKey("CheckPoint" + _LevelNumber) && s >= 300)
+        if (PlayerPrefs.HasKey("CheckPoint" + _LevelNumber) && coins >= 300)
         {
-            s = s - 300;
-            PlayerPrefs.SetFloat("highscore", s);
+            coins = coins - 300;
+            PlayerPrefs.SetFloat("highscore", coins);
             cointextStoreFail.text = "" + PlayerPrefs.GetFloat("highscore");
             LoadLevel(_LevelNumber);
         }
@@ -570,10 +570,10 @@ public class MenuManager : MonoBehaviour
     {
         _SFXSource.PlayOneShot(_ButtonClip);
 
-        if (s >= 2000)
+        if (coins >= 2000)
         {
-            s = s - 2000;
-            PlayerPrefs.SetFloat("highscore", s);
+            coins = coins - 2000;
+            PlayerPrefs.SetFloat("highscore", coins);
             cointextStoreFail.text = "" + PlayerPrefs.GetFloat("highscore");
 
             LoadNextLevel(true);
@@ -911,8 +911,8 @@ public class MenuManager : MonoBehaviour
             failpanelTotalCoins.text = "" + failcoins;
 
             float previouscoins = PlayerPrefs.GetFloat("highscore");
-            s = score + previouscoins;
-            PlayerPrefs.SetFloat("highscore", s);
+            coins = score + previouscoins;
+            PlayerPrefs.SetFloat("highscore", coins);
             cointextStoreFail.text = "" + PlayerPrefs.GetFloat("highscore");
 
 
@@ -954,7 +954,7 @@ public class MenuManager : MonoBehaviour
 		_CrashedScreen.SetActive ( true );
 
         cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
-        s = PlayerPrefs.GetFloat("highscore");
+        coins = PlayerPrefs.GetFloat("highscore");
         failcount=failcount+1;
         failcountad = failcountad + 1;
 
@@ -1036,8 +1036,8 @@ public class MenuManager : MonoBehaviour
 
 
         float previouscoins = PlayerPrefs.GetFloat("highscore");
-        s = score + totalscore + previouscoins;
-        PlayerPrefs.SetFloat("highscore", s);
+        coins = score + totalscore + previouscoins;
+        PlayerPrefs.SetFloat("highscore", coins);
         cointextStoreComplete.text = "" + PlayerPrefs.GetFloat("highscore");
 
         #region f1
@@ -2339,11 +2339,11 @@ public class MenuManager : MonoBehaviour
         if (bikespanel[1].activeInHierarchy)
         {
 
-            if (s >= 700)
+            if (coins >= 700)
             {
                 PlayerPrefs.SetInt("u1", 1);
-                s = s - 700;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 700;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[0].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2358,11 +2358,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[2].activeInHierarchy)
         {
 
-            if (s >= 1500)
+            if (coins >= 1500)
             {
                 PlayerPrefs.SetInt("u2", 1);
-                s = s - 1500;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 1500;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[1].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2377,11 +2377,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[3].activeInHierarchy)
         {
 
-            if (s >= 2000)
+            if (coins >= 2000)
             {
                 PlayerPrefs.SetInt("u3", 1);
-                s = s - 2000;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 2000;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[2].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2396,11 +2396,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[4].activeInHierarchy)
         {
 
-            if (s >= 2500)
+            if (coins >= 2500)
             {
                 PlayerPrefs.SetInt("u4", 1);
-                s = s - 2500;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 2500;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[3].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2415,11 +2415,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[5].activeInHierarchy)
         {
 
-            if (s >= 3500)
+            if (coins >= 3500)
             {
                 PlayerPrefs.SetInt("u5", 1);
-                s = s - 3500;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 3500;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[4].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2434,11 +2434,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[6].activeInHierarchy)
         {
 
-            if (s >= 5000)
+            if (coins >= 5000)
             {
                 PlayerPrefs.SetInt("u6", 1);
-                s = s - 5000;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 5000;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[5].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2453,11 +2453,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[7].activeInHierarchy)
         {
 
-            if (s >= 7000)
+            if (coins >= 7000)
             {
                 PlayerPrefs.SetInt("u7", 1);
-                s = s - 7000;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 7000;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[6].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2472,11 +2472,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[8].activeInHierarchy)
         {
 
-            if (s >= 9000)
+            if (coins >= 9000)
             {
                 PlayerPrefs.SetInt("u8", 1);
-                s = s - 9000;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 9000;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[7].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2491,11 +2491,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[9].activeInHierarchy)
         {
 
-            if (s >= 12000)
+            if (coins >= 12000)
             {
                 PlayerPrefs.SetInt("u9", 1);
-                s = s - 12000;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 12000;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[8].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2510,11 +2510,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[10].activeInHierarchy)
         {
 
-            if (s >= 15000)
+            if (coins >= 15000)
             {
                 PlayerPrefs.SetInt("u10", 1);
-                s = s - 15000;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 15000;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[9].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2529,11 +2529,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[11].activeInHierarchy)
         {
 
-            if (s >= 20000)
+            if (coins >= 20000)
             {
                 PlayerPrefs.SetInt("u11", 1);
-                s = s - 20000;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 20000;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[10].SetActive(false);
                 selectbtn.SetActive(true);
@@ -2548,11 +2548,11 @@ public class MenuManager : MonoBehaviour
         else if (bikespanel[12].activeInHierarchy)
         {
 
-            if (s >= 25000)
+            if (coins >= 25000)
             {
                 PlayerPrefs.SetInt("u12", 1);
-                s = s - 25000;
-                PlayerPrefs.SetFloat("highscore", s);
+                coins = coins - 25000;
+                PlayerPrefs.SetFloat("highscore", coins);
                 cointextStore.text = "" + PlayerPrefs.GetFloat("highscore");
                 bikelock[11].SetActive(false);
                 selectbtn.SetActive(true);

@@ -73,16 +73,16 @@ public class MenuTests : GameTest
         Do("play");
         for (int i = 1; i <= 12; i++)
         {
-            MenuManager.s = prices[i - 1] - 1;
+            MenuManager.coins = prices[i - 1] - 1;
             Do("bikespanelfuntion " + i, "carunlock1");
             Assert.True(Menu.cashfailpanel.activeSelf, "bike " + i);
             Assert.Equal(0, PlayerPrefs.GetInt("u" + i));
-            Assert.Equal(prices[i - 1] - 1, MenuManager.s);
+            Assert.Equal(prices[i - 1] - 1, MenuManager.coins);
             Do("cashpanelclose");
             Assert.False(Menu.cashfailpanel.activeSelf);
             Assert.True(Menu._CarSelectsidePanel.activeSelf);
 
-            MenuManager.s = prices[i - 1];
+            MenuManager.coins = prices[i - 1];
             Do("carunlock1");
             Assert.Equal(1, PlayerPrefs.GetInt("u" + i));
             Assert.Equal(0, PlayerPrefs.GetFloat("highscore"));
