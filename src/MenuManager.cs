@@ -349,7 +349,7 @@ public class MenuManager : MonoBehaviour
 			{
                 TimeSpan span = TimeSpan.FromSeconds ( _LevelTimer );
 
-                _TimeLabel.text = "" + string.Format("{0:D2}:{1:D2}:{2:D2}", span.Minutes, span.Seconds, span.Milliseconds / 10);
+                _TimeLabel.text = string.Format("{0:D2}:{1:D2}:{2:D2}", span.Minutes, span.Seconds, span.Milliseconds / 10);
 			}
 
 			if ( _FinishTransform && _PlayerTransform )
@@ -808,7 +808,7 @@ public class MenuManager : MonoBehaviour
 
         TimeSpan span = TimeSpan.FromSeconds ( _LevelTimer );
 
-        _TimeLabel.text = "" + string.Format("{0:D2}:{1:D2}:{2:D2}", span.Minutes, span.Seconds, span.Milliseconds / 10);
+        _TimeLabel.text = string.Format("{0:D2}:{1:D2}:{2:D2}", span.Minutes, span.Seconds, span.Milliseconds / 10);
 
         _Crashed = false;
 
@@ -907,8 +907,7 @@ public class MenuManager : MonoBehaviour
 
             score = BodyTrigger.count * 10;
             failpanelBonus.text = "" + score;
-            float failcoins = score;
-            failpanelTotalCoins.text = "" + failcoins;
+            failpanelTotalCoins.text = "" + score;
 
             float previouscoins = PlayerPrefs.GetFloat("highscore");
             coins = score + previouscoins;
@@ -1031,8 +1030,8 @@ public class MenuManager : MonoBehaviour
         float totalscore = scoref + scoret;
         winpanelTotalScore.text = "" + totalscore;
 
-        float totalscore1 = score + totalscore;
-        winpanelTotalCoins.text = "" + totalscore1;
+        float totalcoins = score + totalscore;
+        winpanelTotalCoins.text = "" + totalcoins;
 
 
         float previouscoins = PlayerPrefs.GetFloat("highscore");
@@ -1044,8 +1043,8 @@ public class MenuManager : MonoBehaviour
 
         if (lvlp1)
         {
-            int runModeStun1 = PlayerPrefs.GetInt("levelMax");
-            if (_LevelNumber >= runModeStun1)
+            int levelMax = PlayerPrefs.GetInt("levelMax");
+            if (_LevelNumber >= levelMax)
             {
                 PlayerPrefs.SetInt("levelMax", _LevelNumber + 1);
                 PlayerPrefs.Save();
@@ -1057,8 +1056,8 @@ public class MenuManager : MonoBehaviour
 
         if (lvlp2)
         {
-            int runModeStun2 = PlayerPrefs.GetInt("levelMax1");
-            if (_LevelNumber >= runModeStun2)
+            int levelMax1 = PlayerPrefs.GetInt("levelMax1");
+            if (_LevelNumber >= levelMax1)
             {
                 PlayerPrefs.SetInt("levelMax1", _LevelNumber + 1);
                 PlayerPrefs.Save();
@@ -1069,8 +1068,8 @@ public class MenuManager : MonoBehaviour
 
         if (lvlp3)
         {
-            int runModeStun3 = PlayerPrefs.GetInt("levelMax2");
-            if (_LevelNumber >= runModeStun3)
+            int levelMax2 = PlayerPrefs.GetInt("levelMax2");
+            if (_LevelNumber >= levelMax2)
             {
                 PlayerPrefs.SetInt("levelMax2", _LevelNumber + 1);
                 PlayerPrefs.Save();
@@ -1081,8 +1080,8 @@ public class MenuManager : MonoBehaviour
 
         if (lvlp4)
         {
-            int runModeStun4 = PlayerPrefs.GetInt("levelMax3");
-            if (_LevelNumber >= runModeStun4)
+            int levelMax3 = PlayerPrefs.GetInt("levelMax3");
+            if (_LevelNumber >= levelMax3)
             {
                 PlayerPrefs.SetInt("levelMax3", _LevelNumber + 1);
                 PlayerPrefs.Save();
@@ -1093,8 +1092,8 @@ public class MenuManager : MonoBehaviour
 
         if (lvlp5)
         {
-            int runModeStun5 = PlayerPrefs.GetInt("levelMax4");
-            if (_LevelNumber >= runModeStun5)
+            int levelMax4 = PlayerPrefs.GetInt("levelMax4");
+            if (_LevelNumber >= levelMax4)
             {
                 PlayerPrefs.SetInt("levelMax4", _LevelNumber + 1);
                 PlayerPrefs.Save();
@@ -1205,8 +1204,8 @@ public class MenuManager : MonoBehaviour
     
         if (lvlp1)
         {
-            int runModeStun1 = PlayerPrefs.GetInt("levelMax");
-            if (_LevelNumber >= runModeStun1)
+            int levelMax = PlayerPrefs.GetInt("levelMax");
+            if (_LevelNumber >= levelMax)
             {
                 PlayerPrefs.SetInt("levelMax", _LevelNumber + 1);
                 PlayerPrefs.Save();
@@ -1218,8 +1217,8 @@ public class MenuManager : MonoBehaviour
 
         if (lvlp2)
         {
-            int runModeStun2 = PlayerPrefs.GetInt("levelMax1");
-            if (_LevelNumber >= runModeStun2)
+            int levelMax1 = PlayerPrefs.GetInt("levelMax1");
+            if (_LevelNumber >= levelMax1)
             {
                 PlayerPrefs.SetInt("levelMax1", _LevelNumber + 1);
                 PlayerPrefs.Save();
@@ -1230,8 +1229,8 @@ public class MenuManager : MonoBehaviour
 
         if (lvlp3)
         {
-            int runModeStun3 = PlayerPrefs.GetInt("levelMax2");
-            if (_LevelNumber >= runModeStun3)
+            int levelMax2 = PlayerPrefs.GetInt("levelMax2");
+            if (_LevelNumber >= levelMax2)
             {
                 PlayerPrefs.SetInt("levelMax2", _LevelNumber + 1);
                 PlayerPrefs.Save();
@@ -1242,8 +1241,8 @@ public class MenuManager : MonoBehaviour
 
         if (lvlp4)
         {
-            int runModeStun4 = PlayerPrefs.GetInt("levelMax3");
-            if (_LevelNumber >= runModeStun4)
+            int levelMax3 = PlayerPrefs.GetInt("levelMax3");
+            if (_LevelNumber >= levelMax3)
             {
                 PlayerPrefs.SetInt("levelMax3", _LevelNumber + 1);
                 PlayerPrefs.Save();
@@ -1254,8 +1253,8 @@ public class MenuManager : MonoBehaviour
 
         if (lvlp5)
         {
-            int runModeStun5 = PlayerPrefs.GetInt("levelMax4");
-            if (_LevelNumber >= runModeStun5)
+            int levelMax4 = PlayerPrefs.GetInt("levelMax4");
+            if (_LevelNumber >= levelMax4)
             {
                 PlayerPrefs.SetInt("levelMax4", _LevelNumber + 1);
                 PlayerPrefs.Save();
