@@ -4,11 +4,11 @@ using System.Collections;
 
 public class BodyTrigger : MonoBehaviour
 {
-    GameObject sound;
+    GameObject car;
     public static bool finish = false;
-	public static bool countbool; 
-	public static bool c1 = false;
-    public static bool c2 = false;
+	public static bool countchanged; 
+	public static bool checkpoint1 = false;
+    public static bool checkpoint2 = false;
 	public static int count = 0;
 
 	void Start ()
@@ -65,13 +65,13 @@ public class BodyTrigger : MonoBehaviour
 
         if (collider.gameObject.tag == "car")
 		{
-            sound = collider.gameObject;
-            sound.transform.GetComponent<moveforward>().enabled = true;
+            car = collider.gameObject;
+            car.transform.GetComponent<moveforward>().enabled = true;
 
         }
-        if (collider.gameObject.tag == "finishcar" && sound != null)
+        if (collider.gameObject.tag == "finishcar" && car != null)
         {
-            sound.transform.GetComponent<moveforward>().enabled = false;
+            car.transform.GetComponent<moveforward>().enabled = false;
         }
         if (collider.gameObject.tag == "destroyobject")
         {
@@ -98,7 +98,7 @@ public class BodyTrigger : MonoBehaviour
         {
             collider.gameObject.transform.GetComponent<BoxCollider>().enabled = false;
             count++;
-            countbool = true;
+            countchanged = true;
             Motorcycle_Controller.Instance.coineffectOn();
             collider.gameObject.transform.GetComponent<AudioSource>().enabled = true;
             collider.gameObject.transform.GetComponent<SpriteRenderer>().enabled = false;
@@ -107,7 +107,7 @@ public class BodyTrigger : MonoBehaviour
         if (collider.gameObject.tag == "chckpoint")
         {
 
-            c1 = true;
+            checkpoint1 = true;
             collider.gameObject.transform.GetChild(0).gameObject.SetActive(false);
             collider.gameObject.transform.GetChild(1).gameObject.SetActive(true);
             collider.gameObject.transform.GetComponent<AudioSource>().enabled = true;
@@ -116,7 +116,7 @@ public class BodyTrigger : MonoBehaviour
         //SecondCheckpoint
         if (collider.gameObject.tag == "checkpoint2")
         {
-            c2 = true;
+            checkpoint2 = true;
             collider.gameObject.transform.GetChild(0).gameObject.SetActive(false);
             collider.gameObject.transform.GetChild(1).gameObject.SetActive(true);
             collider.gameObject.transform.GetComponent<AudioSource>().enabled = true;

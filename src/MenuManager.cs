@@ -431,11 +431,11 @@ public class MenuManager : MonoBehaviour
             }
         }
 
-        if (BodyTrigger.countbool)
+        if (BodyTrigger.countchanged)
         {
             cointextgameplay.text = "" + BodyTrigger.count;
                 
-            BodyTrigger.countbool = false;
+            BodyTrigger.countchanged = false;
         }
 
         if (coinreward)
