@@ -78,7 +78,7 @@ public class LevelButtonScript : MonoBehaviour {
 
 			if (PlayerPrefs.HasKey("best" + LevelName))
 			{
-				System.TimeSpan _streamedTime = System.TimeSpan.FromSeconds(PlayerPrefs.GetFloat("best" + LevelName));
+				System.TimeSpan bestTime = System.TimeSpan.FromSeconds(PlayerPrefs.GetFloat("best" + LevelName));
 			}
 			else
 			{

@@ -92,7 +92,7 @@ public class Motorcycle_Controller : MonoBehaviour
     {
         _IdleAudio.volume = 0f;
         _ThrottleAudio.volume = 0f;
-        bikebody.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+        bikebody.GetComponent<Rigidbody>().isKinematic = true;
     }
 
     public void coineffectOn()
@@ -285,8 +285,7 @@ public class Motorcycle_Controller : MonoBehaviour
 
         // Every rigidbody under the rider is made dynamic and unconstrained, so the rider falls as
         // a ragdoll.
-        Rigidbody[] ridPart = rider.GetComponentsInChildren<Rigidbody>();
-        foreach (Rigidbody part in ridPart)
+        foreach (Rigidbody part in rider.GetComponentsInChildren<Rigidbody>())
         {
             part.isKinematic = false;
             part.constraints = RigidbodyConstraints.None;
